@@ -145,6 +145,9 @@ namespace trayBlueADL2WEB
                 // Hides the icon before closing so it does not stay in the tray. Closing this main
                 // form ends Application.Run.
                 WSNotifyIcon.Visible = false;
+                // Mono ignores a close request to a disabled form, and this one is disabled in
+                // InitializeComponent.
+                Enabled = true;
                 Close();
             }
         }
