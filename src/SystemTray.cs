@@ -408,6 +408,7 @@ namespace trayBlueADL2WEB
                         //2.1 errorcode == 2 means vehicle already exists, so this was a re-attempted push
                         if (response.errorCode == 2)//exists already
                         {
+                            msg = "Vehicle already on WEB: " + MAN;
                             //update LOCAL webupload = true and webstatus = error code
                             VehicleData.UpdateVehicleOnWeb(MAN);
                         }

@@ -63,10 +63,14 @@ namespace trayBlueADL2WEB.Tests
 		{
 			Data.Reset();
 			Data.Local("UPDATE Settings SET ClientID = 1001");
+			long before = File.Exists(LogFile.FileName) ? new FileInfo(LogFile.FileName).Length : 0;
 			using (Dialogs dialogs = new Dialogs(DialogResult.Yes))
 			using (SystemTray tray = new SystemTray())
 			{
 				tray.Sync(null, EventArgs.Empty);
+				string log = File.ReadAllText(LogFile.FileName).Substring((int)before);
+				Assert.Contains("Added Vehicle Successfully: BT-1002", log);
+				Assert.Contains("Vehicle already on WEB: BT-1003", log);
 				Assert.Equal(new[] { "Passive Downloader is out of date (version 1.1.0 is available). Please download the new version from http://updates.example" }, dialogs.Texts);
 				Assert.StartsWith("BRAVIBEX Passive Uploader" + Environment.NewLine + "last sync: ", ((NotifyIcon)Data.Field(tray, "WSNotifyIcon")).Text);
 			}
