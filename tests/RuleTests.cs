@@ -88,6 +88,29 @@ namespace trayBlueADL2WEB.Tests
 		}
 
 		[Fact]
+		public void AFailedSyncIsLoggedAndTheTimerRestarts()
+		{
+			Data.Reset();
+			Data.Local("UPDATE Settings SET ClientID = 1001; RENAME TABLE BTVehicles TO BTVehicles_off");
+			long before = System.IO.File.Exists(LogFile.FileName) ? new System.IO.FileInfo(LogFile.FileName).Length : 0;
+			try
+			{
+				using (Dialogs dialogs = new Dialogs(DialogResult.Yes))
+				using (SystemTray tray = new SystemTray())
+				{
+					tray.Sync(null, EventArgs.Empty);
+					Assert.True(((Timer)Data.Field(tray, "timerPush")).Enabled);
+				}
+				Assert.Contains("Connection Failure. Sync aborted.", System.IO.File.ReadAllText(LogFile.FileName).Substring((int)before));
+				Assert.Equal(14, Data.Local("SELECT HistoryID FROM History").Count);
+			}
+			finally
+			{
+				Data.Local("RENAME TABLE BTVehicles_off TO BTVehicles");
+			}
+		}
+
+		[Fact]
 		public void VehicleDataAnswersFromTheDatabase()
 		{
 			Data.Reset();
