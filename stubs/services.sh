@@ -5,6 +5,7 @@
 set -e
 cd "$(dirname "$0")/.."
 if ! mysqladmin ping >/dev/null 2>&1; then
+	mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
 	(mysqld_safe >/tmp/mysqld_safe.log 2>&1 &)
 	for i in $(seq 60); do mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
 fi
