@@ -62,6 +62,17 @@ namespace trayBlueADL2WEB.Tests
 			}
 		}
 
+		/// <summary>The log file's length now, so that LogSince reads only what comes after.</summary>
+		public static long LogLength()
+		{
+			return File.Exists(LogFile.FileName) ? new FileInfo(LogFile.FileName).Length : 0;
+		}
+
+		public static string LogSince(long length)
+		{
+			return File.Exists(LogFile.FileName) ? File.ReadAllText(LogFile.FileName).Substring((int)length) : "";
+		}
+
 		public static object Field(object target, string name)
 		{
 			return target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
@@ -81,7 +92,9 @@ namespace trayBlueADL2WEB.Tests
 			timer.Interval = 100;
 			timer.Tick += delegate
 			{
-				foreach (Form form in new List<Form>(EnumerateForms()))
+				Form[] forms = new Form[Application.OpenForms.Count];
+				((System.Collections.ICollection)Application.OpenForms).CopyTo(forms, 0);
+				foreach (Form form in forms)
 				{
 					if (form.GetType().Name != "MessageBoxForm" || form.DialogResult != DialogResult.None)
 						continue;
@@ -91,12 +104,6 @@ namespace trayBlueADL2WEB.Tests
 				}
 			};
 			timer.Start();
-		}
-
-		static IEnumerable<Form> EnumerateForms()
-		{
-			foreach (Form form in Application.OpenForms)
-				yield return form;
 		}
 
 		public void Dispose()

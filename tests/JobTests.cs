@@ -16,7 +16,7 @@ namespace trayBlueADL2WEB.Tests
 		{
 			Data.Reset();
 			Data.Local("UPDATE Settings SET ClientID = 1001, SyncInterval = 7");
-			long before = File.Exists(LogFile.FileName) ? new FileInfo(LogFile.FileName).Length : 0;
+			long before = Data.LogLength();
 			ProcessStartInfo info = new ProcessStartInfo("mono", "trayBlueADL2WEB.exe");
 			info.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
 			info.UseShellExecute = false;
@@ -26,7 +26,7 @@ namespace trayBlueADL2WEB.Tests
 				for (int i = 0; i < 300 && !log.Contains("Client is logged in as ID 1001"); i++)
 				{
 					Thread.Sleep(100);
-					log = File.Exists(LogFile.FileName) ? File.ReadAllText(LogFile.FileName).Substring((int)before) : "";
+					log = Data.LogSince(before);
 				}
 				bool running = !tray.HasExited;
 				if (running)
@@ -63,12 +63,12 @@ namespace trayBlueADL2WEB.Tests
 		{
 			Data.Reset();
 			Data.Local("UPDATE Settings SET ClientID = 1001");
-			long before = File.Exists(LogFile.FileName) ? new FileInfo(LogFile.FileName).Length : 0;
+			long before = Data.LogLength();
 			using (Dialogs dialogs = new Dialogs(DialogResult.Yes))
 			using (SystemTray tray = new SystemTray())
 			{
 				tray.Sync(null, EventArgs.Empty);
-				string log = File.ReadAllText(LogFile.FileName).Substring((int)before);
+				string log = Data.LogSince(before);
 				Assert.Contains("Added Vehicle Successfully: BT-1002", log);
 				Assert.Contains("Vehicle already on WEB: BT-1003", log);
 				Assert.Equal(new[] { "Passive Downloader is out of date (version 1.1.0 is available). Please download the new version from http://updates.example" }, dialogs.Texts);

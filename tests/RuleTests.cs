@@ -92,7 +92,7 @@ namespace trayBlueADL2WEB.Tests
 		{
 			Data.Reset();
 			Data.Local("UPDATE Settings SET ClientID = 1001; RENAME TABLE BTVehicles TO BTVehicles_off");
-			long before = System.IO.File.Exists(LogFile.FileName) ? new System.IO.FileInfo(LogFile.FileName).Length : 0;
+			long before = Data.LogLength();
 			try
 			{
 				using (Dialogs dialogs = new Dialogs(DialogResult.Yes))
@@ -101,7 +101,7 @@ namespace trayBlueADL2WEB.Tests
 					tray.Sync(null, EventArgs.Empty);
 					Assert.True(((Timer)Data.Field(tray, "timerPush")).Enabled);
 				}
-				Assert.Contains("Connection Failure. Sync aborted.", System.IO.File.ReadAllText(LogFile.FileName).Substring((int)before));
+				Assert.Contains("Connection Failure. Sync aborted.", Data.LogSince(before));
 				Assert.Equal(14, Data.Local("SELECT HistoryID FROM History").Count);
 			}
 			finally
