@@ -563,390 +563,399 @@ namespace trayBlueADL2WEB
 
                     for (int i = 0; i < Table.Rows.Count; i++)
                     {
-                        GPSResponse resp = new GPSResponse();
-
-                        // HistoryID, latitude and longitude are parsed for every row before the
-                        // event type is looked at. A row of any type with an unparseable value
-                        // ends the pass.
-                        historyID = int.Parse(Table.Rows[i]["HistoryID"].ToString());
-
-                        EventType = Table.Rows[i]["EventType"].ToString();
-
-                        SerialNumber = Table.Rows[i]["SerialNumber"].ToString();
-                        dblLatitude = double.Parse(Table.Rows[i]["Latitude"].ToString());
-                        dblLongitude = double.Parse(Table.Rows[i]["Longitude"].ToString());
-
-
-                        //Trip
-                        switch (EventType)
+                        try
                         {
-                            case "T":
-                                if (bool.Parse(Table.Rows[i]["KeyOnStartFlag"].ToString()) == true)
-                                {
-                                    //add trip
-                                    resp = new GPSResponse();
+                            GPSResponse resp = new GPSResponse();
 
-                                    KeyOnStartRecord kos = new KeyOnStartRecord();
-                                    kos.deviceID = SerialNumber;
-                                    // StopIdle is stored in minutes and sent in seconds.
-                                    // Convert.ToInt32 rounds to even, e.g. 2.51 min = 150.6 s
-                                    // becomes 151. The trip branch casts instead, which truncates
-                                    // to 150.
-                                    kos.StopIdle = System.Convert.ToInt32((double.Parse(Table.Rows[i]["StopIdle"].ToString()) * 60));//2.7 fix, convert from minutes to seconds
+                            // HistoryID, latitude and longitude are parsed for every row before the
+                            // event type is looked at. A row of any type with an unparseable value
+                            // is logged and left queued, and the pass goes on.
+                            historyID = int.Parse(Table.Rows[i]["HistoryID"].ToString());
 
-                                    resp = ws.KeyOnStart(kos);
-                                    // A key-on-start row is deleted whether or not the server
-                                    // accepted it, so it is never retried.
-                                    if (resp.success == true)
+                            EventType = Table.Rows[i]["EventType"].ToString();
+
+                            SerialNumber = Table.Rows[i]["SerialNumber"].ToString();
+                            dblLatitude = double.Parse(Table.Rows[i]["Latitude"].ToString());
+                            dblLongitude = double.Parse(Table.Rows[i]["Longitude"].ToString());
+
+
+                            //Trip
+                            switch (EventType)
+                            {
+                                case "T":
+                                    if (bool.Parse(Table.Rows[i]["KeyOnStartFlag"].ToString()) == true)
                                     {
-                                        WriteToLog("Added KOS for: " + SerialNumber);
+                                        //add trip
+                                        resp = new GPSResponse();
 
-                                        //2.7 need to mark is transferred somehow, this delete solves having to do that
-                                        VehicleData.DeleteTripRecord(historyID);
-                                    }
-                                    else
-                                    {
-                                        WriteToLog("Failed to add KOS for: " + SerialNumber);
+                                        KeyOnStartRecord kos = new KeyOnStartRecord();
+                                        kos.deviceID = SerialNumber;
+                                        // StopIdle is stored in minutes and sent in seconds.
+                                        // Convert.ToInt32 rounds to even, e.g. 2.51 min = 150.6 s
+                                        // becomes 151. The trip branch casts instead, which truncates
+                                        // to 150.
+                                        kos.StopIdle = System.Convert.ToInt32((double.Parse(Table.Rows[i]["StopIdle"].ToString()) * 60));//2.7 fix, convert from minutes to seconds
 
-                                        //2.7 need to mark is transferred somehow, this delete solves having to do that
-                                        VehicleData.DeleteTripRecord(historyID);
-                                    }
-                                }
-                                else
-                                {
-
-                                    //add trip
-                                    resp = new GPSResponse();
-
-                                    DateTime d1 = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                    DateTime t1 = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                    // Date and time come from separate columns. They are joined
-                                    // through the short date and long time strings of the current
-                                    // culture and parsed back in that same culture.
-                                    DateTime StartTime = DateTime.Parse(d1.ToShortDateString() + " " + t1.ToLongTimeString());//combine
-
-                                    DateTime d2;
-
-                                    // An unparseable StopDate, e.g. an empty value, falls back to
-                                    // the start date. StopTime has no such fallback.
-                                    try
-                                    {
-                                        d2 = DateTime.Parse(Table.Rows[i]["StopDate"].ToString());
-                                    }
-                                    catch
-                                    {
-                                        d2 = d1;
-                                    }
-
-                                    DateTime t2 = DateTime.Parse(Table.Rows[i]["StopTime"].ToString());
-                                    DateTime StopTime = DateTime.Parse(d2.ToShortDateString() + " " + t2.ToLongTimeString());//combine                                  
-                                    
-
-                                    //2.3 FIX from int to double back to int.
-                                    MaximumSpeed = System.Convert.ToInt32(double.Parse(Table.Rows[i]["MaximumSpeed"].ToString()));
-
-                                    dblDistance = double.Parse(Table.Rows[i]["Distance"].ToString());
-
-                                    int intDistance = System.Convert.ToInt32(dblDistance);
-
-                                    //3.0
-                                    InvalidIgnitionFlag = System.Convert.ToInt32(bool.Parse(Table.Rows[i]["InvalidIgnitionFlag"].ToString()));
-                                    FixFailureFlag = System.Convert.ToInt32(bool.Parse(Table.Rows[i]["FixFailureFlag"].ToString()));
-                                    SignalStrengthWarningFlag = System.Convert.ToInt32(bool.Parse(Table.Rows[i]["SignalStrengthWarningFlag"].ToString()));
-
-                                    TripRecord tr = new TripRecord();
-                                    tr.deviceID = SerialNumber;
-                                    tr.StartTime = StartTime;
-                                    tr.Distance = dblDistance;
-                                    tr.latitude = dblLatitude;
-                                    tr.longitude = dblLongitude;
-                                    // MaximumSpeed is stored as a double and rounded to even: 45.5
-                                    // becomes 46 and 44.5 becomes 44.
-                                    tr.maxSpeed = MaximumSpeed;
-                                    tr.StopTime = StopTime;
-                                    tr.StopIdle = (int)(double.Parse(Table.Rows[i]["StopIdle"].ToString()) * 60);//2.7 convert to seconds instead of minutes
-                                    // The three flag columns must hold True or False text and are
-                                    // sent as 1 or 0.
-                                    tr.InvalidIgnitionFlag = InvalidIgnitionFlag;
-                                    tr.SignalStrengthWarningFlag = SignalStrengthWarningFlag;
-                                    tr.FixFailureFlag = FixFailureFlag;
-                                    
-
-
-                                    // Full record logging writes every field of each trip before
-                                    // it is sent.
-                                    if (dLogFullRecord == true)//2.2
-                                    {
-                                        this.WriteToLog("Serial: " + tr.deviceID.ToString() + Environment.NewLine +
-                                            "Start: " + tr.StartTime.ToString() + Environment.NewLine +
-                                            "Distance: " + tr.Distance.ToString() + Environment.NewLine +
-                                            "Lat: " + tr.latitude.ToString() + Environment.NewLine +
-                                            "Lon: " + tr.longitude.ToString() + Environment.NewLine +
-                                            "Speed: " + tr.maxSpeed.ToString() + Environment.NewLine +
-                                            "Stop: " + tr.StopTime.ToString() + Environment.NewLine +
-                                            "Idle: " + tr.StopIdle.ToString() + Environment.NewLine +
-                                            "InvalidIgnitionFlag: " + tr.InvalidIgnitionFlag.ToString() + Environment.NewLine +
-                                            "SignalStrengthWarningFlag: " + tr.SignalStrengthWarningFlag.ToString() + Environment.NewLine +
-                                            "FixFailureFlag: " + tr.FixFailureFlag.ToString() + Environment.NewLine
-
-
-
-
-                                            );
-                                    }
-
-
-                                    resp = ws.Trip(tr);
-                                    if (resp.success == true)
-                                    {
-                                        //2.1 log stuff
-                                        WriteToLog("Added trip for: " + SerialNumber + " >> " + StartTime.ToString());
-                                        // A row is deleted only after the server accepts it.
-                                        // Deletion is the only marker that a row was transferred.
-                                        VehicleData.DeleteTripRecord(historyID);
-                                    }
-                                    else
-                                    {
-                                        if (resp.errorCode == 2) //duplicate
+                                        resp = ws.KeyOnStart(kos);
+                                        // A key-on-start row is deleted whether or not the server
+                                        // accepted it, so it is never retried.
+                                        if (resp.success == true)
                                         {
-                                            //2.1 log stuff
-                                            WriteToLog("Duplicate trip record for: " + SerialNumber + " >> " + StartTime.ToString());
-                                            // errorCode 2 means the server already has this trip,
-                                            // so the local copy is dropped instead of retried.
+                                            WriteToLog("Added KOS for: " + SerialNumber);
+
+                                            //2.7 need to mark is transferred somehow, this delete solves having to do that
                                             VehicleData.DeleteTripRecord(historyID);
                                         }
                                         else
                                         {
-                                            WriteToLog("Failed to add trip for: " + SerialNumber + " >> " + StartTime.ToString());
-                                            // Any other trip failure stops the whole pass. This
-                                            // row and every later row stay queued for the next
-                                            // sync. Returning rather than throwing lets
-                                            // SyncRoutine restart the timer normally.
-                                            return;//stop sending data
+                                            WriteToLog("Failed to add KOS for: " + SerialNumber);
+
+                                            //2.7 need to mark is transferred somehow, this delete solves having to do that
+                                            VehicleData.DeleteTripRecord(historyID);
                                         }
                                     }
-                                }
-                                break;
+                                    else
+                                    {
 
-                            //Power Up
-                            case "P":
-                                resp = new GPSResponse();
+                                        //add trip
+                                        resp = new GPSResponse();
 
-                                DateTime d2power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                DateTime t2power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                DateTime dtPower = DateTime.Parse(d2power.ToShortDateString() + " " + t2power.ToLongTimeString());
+                                        DateTime d1 = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                        DateTime t1 = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                        // Date and time come from separate columns. They are joined
+                                        // through the short date and long time strings of the current
+                                        // culture and parsed back in that same culture.
+                                        DateTime StartTime = DateTime.Parse(d1.ToShortDateString() + " " + t1.ToLongTimeString());//combine
 
-                                PowerUpRecord pwr = new PowerUpRecord();
-                                pwr.deviceID = SerialNumber;
-                                pwr.timeStamp = dtPower;
-                                pwr.latitude = dblLatitude;
-                                pwr.longitude = dblLongitude;
+                                        DateTime d2;
 
-                                resp = ws.PowerUp(pwr);
-                                // Unlike trips, a failed power-up is only logged. The row stays
-                                // queued and later rows are still sent.
-                                if (resp.success == true)
-                                {
-                                    WriteToLog("Added PowerUp for: " + SerialNumber + " >> " + dtPower.ToString());
-                                    VehicleData.DeleteTripRecord(historyID);
+                                        // An unparseable StopDate, e.g. an empty value, falls back to
+                                        // the start date. StopTime has no such fallback.
+                                        try
+                                        {
+                                            d2 = DateTime.Parse(Table.Rows[i]["StopDate"].ToString());
+                                        }
+                                        catch
+                                        {
+                                            d2 = d1;
+                                        }
 
-                                }
-                                else
-                                {
-                                    WriteToLog("Failed to add PowerUp for: " + SerialNumber + " >> " + dtPower.ToString());
-                                }
+                                        DateTime t2 = DateTime.Parse(Table.Rows[i]["StopTime"].ToString());
+                                        DateTime StopTime = DateTime.Parse(d2.ToShortDateString() + " " + t2.ToLongTimeString());//combine                                  
+                                    
 
-                                break;
+                                        //2.3 FIX from int to double back to int.
+                                        MaximumSpeed = System.Convert.ToInt32(double.Parse(Table.Rows[i]["MaximumSpeed"].ToString()));
 
-                            //Breadcrumb
-                            case "R":
-                                resp = new GPSResponse();
+                                        dblDistance = double.Parse(Table.Rows[i]["Distance"].ToString());
 
-                                DateTime d5power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                DateTime t5power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                DateTime dtBreadCrumb = DateTime.Parse(d5power.ToShortDateString() + " " + t5power.ToLongTimeString());
+                                        int intDistance = System.Convert.ToInt32(dblDistance);
 
-                                BreadCrumbRecord bc = new BreadCrumbRecord();
-                                bc.deviceID = SerialNumber;
-                                bc.timeStamp = dtBreadCrumb;
-                                bc.latitude = dblLatitude;
-                                bc.longitude = dblLongitude;
-                                bc.heading = int.Parse(Table.Rows[i]["Heading"].ToString());
-                                // Breadcrumb speed reuses the MaximumSpeed column and is rounded
-                                // to even like trip speed.
-                                bc.currentSpeed = System.Convert.ToInt32(double.Parse(Table.Rows[i]["MaximumSpeed"].ToString()));
+                                        //3.0
+                                        InvalidIgnitionFlag = System.Convert.ToInt32(bool.Parse(Table.Rows[i]["InvalidIgnitionFlag"].ToString()));
+                                        FixFailureFlag = System.Convert.ToInt32(bool.Parse(Table.Rows[i]["FixFailureFlag"].ToString()));
+                                        SignalStrengthWarningFlag = System.Convert.ToInt32(bool.Parse(Table.Rows[i]["SignalStrengthWarningFlag"].ToString()));
 
-
-                                resp = ws.BreadCrumb(bc);
-                                if (resp.success == true)
-                                {
-                                    WriteToLog("Added Breadcrumb for: " + SerialNumber + " >> " + dtBreadCrumb.ToString());
-                                    VehicleData.DeleteTripRecord(historyID);
-
-                                }
-                                else
-                                {
-                                    WriteToLog("Failed to add Breadcrumb for: " + SerialNumber + " >> " + dtBreadCrumb.ToString());
-                                }
-
-                                break;
-
-                            //GPS Lost
-                            case "L"://update
-                                resp = new GPSResponse();
-
-                                DateTime d3power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                DateTime t3power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                DateTime dtGPSLost = DateTime.Parse(d3power.ToShortDateString() + " " + t3power.ToLongTimeString());
-
-                                GPSLostRecord gp = new GPSLostRecord();
-                                gp.deviceID = SerialNumber;
-                                gp.timeStamp = dtGPSLost;
-                                gp.latitude = dblLatitude;
-                                gp.longitude = dblLongitude;
-
-                                resp = ws.GPSLost(gp);
-                                if (resp.success == true)
-                                {
-                                    WriteToLog("Added GPS Loss for: " + SerialNumber + " >> " + dtGPSLost.ToString());
-                                    VehicleData.DeleteTripRecord(historyID);
-
-                                }
-                                else
-                                {
-                                    WriteToLog("Failed to add GPS Loss for: " + SerialNumber + " >> " + dtGPSLost.ToString());
-                                }
+                                        TripRecord tr = new TripRecord();
+                                        tr.deviceID = SerialNumber;
+                                        tr.StartTime = StartTime;
+                                        tr.Distance = dblDistance;
+                                        tr.latitude = dblLatitude;
+                                        tr.longitude = dblLongitude;
+                                        // MaximumSpeed is stored as a double and rounded to even: 45.5
+                                        // becomes 46 and 44.5 becomes 44.
+                                        tr.maxSpeed = MaximumSpeed;
+                                        tr.StopTime = StopTime;
+                                        tr.StopIdle = (int)(double.Parse(Table.Rows[i]["StopIdle"].ToString()) * 60);//2.7 convert to seconds instead of minutes
+                                        // The three flag columns must hold True or False text and are
+                                        // sent as 1 or 0.
+                                        tr.InvalidIgnitionFlag = InvalidIgnitionFlag;
+                                        tr.SignalStrengthWarningFlag = SignalStrengthWarningFlag;
+                                        tr.FixFailureFlag = FixFailureFlag;
+                                    
 
 
-                                break;
-
-                            //GPS Established
-                            case "F":
-                                resp = new GPSResponse();
-
-                                DateTime d4power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                DateTime t4power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                DateTime dtGPSFound = DateTime.Parse(d4power.ToShortDateString() + " " + t4power.ToLongTimeString());
-
-                                GPSFoundRecord gpsf = new GPSFoundRecord();
-                                gpsf.deviceID = SerialNumber;
-                                gpsf.timeStamp = dtGPSFound;
-                                gpsf.latitude = dblLatitude;
-                                gpsf.longitude = dblLongitude;
-
-                                resp = ws.GPSFound(gpsf);
-                                if (resp.success == true)
-                                {
-                                    WriteToLog("Added GPS Established for: " + SerialNumber + " >> " + dtGPSFound.ToString());
-                                    VehicleData.DeleteTripRecord(historyID);
-
-                                }
-                                else
-                                {
-                                    WriteToLog("Failed to add GPS Established for: " + SerialNumber + " >> " + dtGPSFound.ToString());
-                                }
-                                break;
-
-                            //Antenna Fault
-                            case "X":
-                                resp = new GPSResponse();
-
-                                DateTime d6power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                DateTime t6power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                DateTime dtAntenna = DateTime.Parse(d6power.ToShortDateString() + " " + t6power.ToLongTimeString());
-
-                                AntennaFaultRecord af = new AntennaFaultRecord();
-                                af.deviceID = SerialNumber;
-                                af.timeStamp = dtAntenna;
-                                af.latitude = dblLatitude;
-                                af.longitude = dblLongitude;
-                                // EventValue must hold True or False text. It is sent as 1 or 0.
-                                af.Flag = System.Convert.ToInt32(bool.Parse(Table.Rows[i]["EventValue"].ToString()));
+                                        // Full record logging writes every field of each trip before
+                                        // it is sent.
+                                        if (dLogFullRecord == true)//2.2
+                                        {
+                                            this.WriteToLog("Serial: " + tr.deviceID.ToString() + Environment.NewLine +
+                                                "Start: " + tr.StartTime.ToString() + Environment.NewLine +
+                                                "Distance: " + tr.Distance.ToString() + Environment.NewLine +
+                                                "Lat: " + tr.latitude.ToString() + Environment.NewLine +
+                                                "Lon: " + tr.longitude.ToString() + Environment.NewLine +
+                                                "Speed: " + tr.maxSpeed.ToString() + Environment.NewLine +
+                                                "Stop: " + tr.StopTime.ToString() + Environment.NewLine +
+                                                "Idle: " + tr.StopIdle.ToString() + Environment.NewLine +
+                                                "InvalidIgnitionFlag: " + tr.InvalidIgnitionFlag.ToString() + Environment.NewLine +
+                                                "SignalStrengthWarningFlag: " + tr.SignalStrengthWarningFlag.ToString() + Environment.NewLine +
+                                                "FixFailureFlag: " + tr.FixFailureFlag.ToString() + Environment.NewLine
 
 
-                                resp = ws.AntennaFault(af);
-                                if (resp.success == true)
-                                {
-                                    WriteToLog("Added Antenna Fault for: " + SerialNumber);
-                                    VehicleData.DeleteTripRecord(historyID);
 
-                                }
-                                else
-                                {
-                                    WriteToLog("Failed to add Antenna Fault for: " + SerialNumber);
 
-                                }
-                                break;
+                                                );
+                                        }
 
-                            //CustomEvents begin here
-                            case "A":
-                            case "B":
-                            case "C":
-                            case "D":
-                            case "E":
+
+                                        resp = ws.Trip(tr);
+                                        if (resp.success == true)
+                                        {
+                                            //2.1 log stuff
+                                            WriteToLog("Added trip for: " + SerialNumber + " >> " + StartTime.ToString());
+                                            // A row is deleted only after the server accepts it.
+                                            // Deletion is the only marker that a row was transferred.
+                                            VehicleData.DeleteTripRecord(historyID);
+                                        }
+                                        else
+                                        {
+                                            if (resp.errorCode == 2) //duplicate
+                                            {
+                                                //2.1 log stuff
+                                                WriteToLog("Duplicate trip record for: " + SerialNumber + " >> " + StartTime.ToString());
+                                                // errorCode 2 means the server already has this trip,
+                                                // so the local copy is dropped instead of retried.
+                                                VehicleData.DeleteTripRecord(historyID);
+                                            }
+                                            else
+                                            {
+                                                WriteToLog("Failed to add trip for: " + SerialNumber + " >> " + StartTime.ToString());
+                                                // Any other trip failure stops the whole pass. This
+                                                // row and every later row stay queued for the next
+                                                // sync. Returning rather than throwing lets
+                                                // SyncRoutine restart the timer normally.
+                                                return;//stop sending data
+                                            }
+                                        }
+                                    }
+                                    break;
+
+                                //Power Up
+                                case "P":
+                                    resp = new GPSResponse();
+
+                                    DateTime d2power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                    DateTime t2power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                    DateTime dtPower = DateTime.Parse(d2power.ToShortDateString() + " " + t2power.ToLongTimeString());
+
+                                    PowerUpRecord pwr = new PowerUpRecord();
+                                    pwr.deviceID = SerialNumber;
+                                    pwr.timeStamp = dtPower;
+                                    pwr.latitude = dblLatitude;
+                                    pwr.longitude = dblLongitude;
+
+                                    resp = ws.PowerUp(pwr);
+                                    // Unlike trips, a failed power-up is only logged. The row stays
+                                    // queued and later rows are still sent.
+                                    if (resp.success == true)
+                                    {
+                                        WriteToLog("Added PowerUp for: " + SerialNumber + " >> " + dtPower.ToString());
+                                        VehicleData.DeleteTripRecord(historyID);
+
+                                    }
+                                    else
+                                    {
+                                        WriteToLog("Failed to add PowerUp for: " + SerialNumber + " >> " + dtPower.ToString());
+                                    }
+
+                                    break;
+
+                                //Breadcrumb
+                                case "R":
+                                    resp = new GPSResponse();
+
+                                    DateTime d5power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                    DateTime t5power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                    DateTime dtBreadCrumb = DateTime.Parse(d5power.ToShortDateString() + " " + t5power.ToLongTimeString());
+
+                                    BreadCrumbRecord bc = new BreadCrumbRecord();
+                                    bc.deviceID = SerialNumber;
+                                    bc.timeStamp = dtBreadCrumb;
+                                    bc.latitude = dblLatitude;
+                                    bc.longitude = dblLongitude;
+                                    bc.heading = int.Parse(Table.Rows[i]["Heading"].ToString());
+                                    // Breadcrumb speed reuses the MaximumSpeed column and is rounded
+                                    // to even like trip speed.
+                                    bc.currentSpeed = System.Convert.ToInt32(double.Parse(Table.Rows[i]["MaximumSpeed"].ToString()));
+
+
+                                    resp = ws.BreadCrumb(bc);
+                                    if (resp.success == true)
+                                    {
+                                        WriteToLog("Added Breadcrumb for: " + SerialNumber + " >> " + dtBreadCrumb.ToString());
+                                        VehicleData.DeleteTripRecord(historyID);
+
+                                    }
+                                    else
+                                    {
+                                        WriteToLog("Failed to add Breadcrumb for: " + SerialNumber + " >> " + dtBreadCrumb.ToString());
+                                    }
+
+                                    break;
+
+                                //GPS Lost
+                                case "L"://update
+                                    resp = new GPSResponse();
+
+                                    DateTime d3power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                    DateTime t3power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                    DateTime dtGPSLost = DateTime.Parse(d3power.ToShortDateString() + " " + t3power.ToLongTimeString());
+
+                                    GPSLostRecord gp = new GPSLostRecord();
+                                    gp.deviceID = SerialNumber;
+                                    gp.timeStamp = dtGPSLost;
+                                    gp.latitude = dblLatitude;
+                                    gp.longitude = dblLongitude;
+
+                                    resp = ws.GPSLost(gp);
+                                    if (resp.success == true)
+                                    {
+                                        WriteToLog("Added GPS Loss for: " + SerialNumber + " >> " + dtGPSLost.ToString());
+                                        VehicleData.DeleteTripRecord(historyID);
+
+                                    }
+                                    else
+                                    {
+                                        WriteToLog("Failed to add GPS Loss for: " + SerialNumber + " >> " + dtGPSLost.ToString());
+                                    }
+
+
+                                    break;
+
+                                //GPS Established
+                                case "F":
+                                    resp = new GPSResponse();
+
+                                    DateTime d4power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                    DateTime t4power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                    DateTime dtGPSFound = DateTime.Parse(d4power.ToShortDateString() + " " + t4power.ToLongTimeString());
+
+                                    GPSFoundRecord gpsf = new GPSFoundRecord();
+                                    gpsf.deviceID = SerialNumber;
+                                    gpsf.timeStamp = dtGPSFound;
+                                    gpsf.latitude = dblLatitude;
+                                    gpsf.longitude = dblLongitude;
+
+                                    resp = ws.GPSFound(gpsf);
+                                    if (resp.success == true)
+                                    {
+                                        WriteToLog("Added GPS Established for: " + SerialNumber + " >> " + dtGPSFound.ToString());
+                                        VehicleData.DeleteTripRecord(historyID);
+
+                                    }
+                                    else
+                                    {
+                                        WriteToLog("Failed to add GPS Established for: " + SerialNumber + " >> " + dtGPSFound.ToString());
+                                    }
+                                    break;
+
+                                //Antenna Fault
+                                case "X":
+                                    resp = new GPSResponse();
+
+                                    DateTime d6power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                    DateTime t6power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                    DateTime dtAntenna = DateTime.Parse(d6power.ToShortDateString() + " " + t6power.ToLongTimeString());
+
+                                    AntennaFaultRecord af = new AntennaFaultRecord();
+                                    af.deviceID = SerialNumber;
+                                    af.timeStamp = dtAntenna;
+                                    af.latitude = dblLatitude;
+                                    af.longitude = dblLongitude;
+                                    // EventValue must hold True or False text. It is sent as 1 or 0.
+                                    af.Flag = System.Convert.ToInt32(bool.Parse(Table.Rows[i]["EventValue"].ToString()));
+
+
+                                    resp = ws.AntennaFault(af);
+                                    if (resp.success == true)
+                                    {
+                                        WriteToLog("Added Antenna Fault for: " + SerialNumber);
+                                        VehicleData.DeleteTripRecord(historyID);
+
+                                    }
+                                    else
+                                    {
+                                        WriteToLog("Failed to add Antenna Fault for: " + SerialNumber);
+
+                                    }
+                                    break;
+
+                                //CustomEvents begin here
+                                case "A":
+                                case "B":
+                                case "C":
+                                case "D":
+                                case "E":
                                 
-                                // Custom inputs A to E map to event codes 7 to 11 in letter order.
-                                switch (EventType)
-                                {
-                                    case "A":
-                                        EventCode = 7;
-                                        break;
-                                    case "B":
-                                        EventCode = 8;
-                                        break;
+                                    // Custom inputs A to E map to event codes 7 to 11 in letter order.
+                                    switch (EventType)
+                                    {
+                                        case "A":
+                                            EventCode = 7;
+                                            break;
+                                        case "B":
+                                            EventCode = 8;
+                                            break;
 
-                                    case "C":
-                                        EventCode = 9;
-                                        break;
+                                        case "C":
+                                            EventCode = 9;
+                                            break;
 
-                                    case "D":
-                                        EventCode = 10;
-                                        break;
+                                        case "D":
+                                            EventCode = 10;
+                                            break;
 
-                                    case "E":
-                                        EventCode = 11;
-                                        break;
+                                        case "E":
+                                            EventCode = 11;
+                                            break;
 
-                                }
-
-
-                                DateTime d7power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                DateTime t7power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                DateTime dtCustomEvent = DateTime.Parse(d7power.ToShortDateString() + " " + t7power.ToLongTimeString());
-
-                                // The input state is parsed from EventValue text, which must be
-                                // True or False in any case.
-                                eventState = bool.Parse(Table.Rows[i]["EventValue"].ToString());
-
-                                CustomEventRecord cust = new CustomEventRecord();
-                                cust.deviceID = SerialNumber;
-                                cust.eventType = EventCode;
-                                cust.latitude = dblLatitude;
-                                cust.longitude = dblLongitude;
-                                cust.state = eventState;
-                                cust.timeStamp = dtCustomEvent;
+                                    }
 
 
-                                resp = ws.CustomEvent(cust);
-                                if (resp.success == true)
-                                {
-                                    WriteToLog("Added Event for: " + SerialNumber + " >> " + dtCustomEvent.ToString());
-                                    VehicleData.DeleteTripRecord(historyID);
+                                    DateTime d7power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                    DateTime t7power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                    DateTime dtCustomEvent = DateTime.Parse(d7power.ToShortDateString() + " " + t7power.ToLongTimeString());
 
-                                }
-                                else
-                                {
-                                    WriteToLog("Failed to add Event for: " + SerialNumber + " >> " + dtCustomEvent.ToString());
-                                }
+                                    // The input state is parsed from EventValue text, which must be
+                                    // True or False in any case.
+                                    eventState = bool.Parse(Table.Rows[i]["EventValue"].ToString());
 
-                                break;
+                                    CustomEventRecord cust = new CustomEventRecord();
+                                    cust.deviceID = SerialNumber;
+                                    cust.eventType = EventCode;
+                                    cust.latitude = dblLatitude;
+                                    cust.longitude = dblLongitude;
+                                    cust.state = eventState;
+                                    cust.timeStamp = dtCustomEvent;
 
-                            // Unknown event types are neither sent nor deleted, so they come back
-                            // in every batch.
-                            default:
-                                {
-                                }
-                                break;
+
+                                    resp = ws.CustomEvent(cust);
+                                    if (resp.success == true)
+                                    {
+                                        WriteToLog("Added Event for: " + SerialNumber + " >> " + dtCustomEvent.ToString());
+                                        VehicleData.DeleteTripRecord(historyID);
+
+                                    }
+                                    else
+                                    {
+                                        WriteToLog("Failed to add Event for: " + SerialNumber + " >> " + dtCustomEvent.ToString());
+                                    }
+
+                                    break;
+
+                                // Unknown event types are neither sent nor deleted, so they come back
+                                // in every batch.
+                                default:
+                                    {
+                                    }
+                                    break;
+                            }
+                        }
+                        catch (FormatException e)
+                        {
+                            // A row with a value that can't be read stays queued, and the rows
+                            // after it are still sent.
+                            WriteToLog("Failed to read trip record " + Table.Rows[i]["HistoryID"].ToString() + ": " + e.ToString());
                         }
                     }// end for
 
@@ -957,10 +966,12 @@ namespace trayBlueADL2WEB
               
 
             }//end try
-            catch
+            catch (Exception e)
             {
-                // Any exception in the pass, including parse errors and missing config keys, is
-                // reported as a connection failure. Rows deleted before it stay deleted.
+                // Any other exception in the pass, including failed web calls and missing config
+                // keys, is logged and reported as a connection failure. Rows deleted before it
+                // stay deleted.
+                WriteToLog(e.ToString());
                 NoInternet();
             }
         }

@@ -136,7 +136,8 @@ namespace trayBlueADL2WEB
                 case 2005:
                     dteDSTStart = new DateTime(2005, 4, 3, 2, 0, 0);
                     dteDSTEnd = new DateTime(2005, 10, 30, 2, 0, 0);
-                    // Both ends are inclusive, and each boundary is 2:00 on the change date.
+                    // Each boundary is 2:00 local time on the change date. The start is inclusive;
+                    // the end is taken as standard time after the switch.
                     blnDST = (localStandardTime >= dteDSTStart && localStandardTime <= dteDSTEnd);
                     break;
                 case 5:
@@ -171,10 +172,22 @@ namespace trayBlueADL2WEB
                     blnDST = (localStandardTime >= dteDSTStart && localStandardTime <= dteDSTEnd);
                     break;
                 default:
-                    // Only the years listed above are known. Any other year throws here, and
-                    // GetLocalTimeFromUTC does not catch it, so the exception reaches its caller.
-                    throw new Exception("Year not found when checking DST. Code modifications may be required " + localStandardTime.ToLongDateString());
+                    // Other years before 2011 are not known. They throw here, and GetLocalTimeFromUTC
+                    // does not catch it, so the exception reaches its caller.
+                    if (localStandardTime.Year < 2011)
+                    {
+                        throw new Exception("Year not found when checking DST. Code modifications may be required " + localStandardTime.ToLongDateString());
+                    }
+                    // After 2010, the second Sunday in March to the first Sunday in November.
+                    dteDSTStart = new DateTime(localStandardTime.Year, 3, 8, 2, 0, 0);
+                    dteDSTStart = dteDSTStart.AddDays((7 - (int)dteDSTStart.DayOfWeek) % 7);
+                    dteDSTEnd = new DateTime(localStandardTime.Year, 11, 1, 2, 0, 0);
+                    dteDSTEnd = dteDSTEnd.AddDays((7 - (int)dteDSTEnd.DayOfWeek) % 7);
+                    blnDST = (localStandardTime >= dteDSTStart && localStandardTime <= dteDSTEnd);
+                    break;
             }
+            // Daylight saving ends at 2:00 daylight time, which is 1:00 standard time.
+            blnDST = blnDST && localStandardTime < dteDSTEnd.AddHours(-1.0);
             return blnDST;
         }
 

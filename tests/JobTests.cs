@@ -62,19 +62,21 @@ namespace trayBlueADL2WEB.Tests
 		public void SyncSendsTheSeedToTheWebService()
 		{
 			Data.Reset();
-			Data.Local("UPDATE Settings SET ClientID = 1001");
+			// A trip with no stop time can't be read: it stays, and the rows after it are still sent.
+			Data.Local("UPDATE Settings SET ClientID = 1001; INSERT INTO History (HistoryID, SerialNumber, EventType, StartDate, StartTime) VALUES (15, 'BT-1002', 'T', CURDATE() - INTERVAL 1 DAY, '09:00')");
 			long before = Data.LogLength();
 			using (Dialogs dialogs = new Dialogs(DialogResult.Yes))
 			using (SystemTray tray = new SystemTray())
 			{
 				tray.Sync(null, EventArgs.Empty);
 				string log = Data.LogSince(before);
+				Assert.Contains("Failed to read trip record 15: System.FormatException", log);
 				Assert.Contains("Added Vehicle Successfully: BT-1002", log);
 				Assert.Contains("Vehicle already on WEB: BT-1003", log);
 				Assert.Equal(new[] { "Passive Downloader is out of date (version 1.1.0 is available). Please download the new version from http://updates.example" }, dialogs.Texts);
 				Assert.StartsWith("BRAVIBEX Passive Uploader" + Environment.NewLine + "last sync: ", ((NotifyIcon)Data.Field(tray, "WSNotifyIcon")).Text);
 			}
-			Assert.Equal(new[] { "13|M" }, Data.Local("SELECT HistoryID, EventType FROM History"));
+			Assert.Equal(new[] { "13|M", "15|T" }, Data.Local("SELECT HistoryID, EventType FROM History ORDER BY 1"));
 			Assert.Equal(new[] { "BT-1001|Truck One|1", "BT-1002||1", "BT-1003|Van 3|1" }, Data.Local("SELECT BTSerialNumber, Name, OnWeb FROM BTVehicles ORDER BY 1"));
 			Assert.Equal(new[] { "BT-1001|Truck One|0", "BT-1002|BT-1002|0", "BT-1003|Van 3|0" }, Data.Portal("SELECT BTSerial, Name, NameChanged FROM Vehicles ORDER BY 1"));
 			Assert.Equal(new[] { "1001|4321" }, Data.Portal("SELECT ClientID, Pin FROM PinCodes"));
@@ -152,6 +154,7 @@ namespace trayBlueADL2WEB.Tests
 			DateTime utc = new DateTime(2008, 7, 1, 12, 0, 0);
 			Assert.Equal(new DateTime(2008, 7, 1, 8, 0, 0), VehicleData.GetLocalTimeFromUTC(1, utc));
 			Assert.Equal(new DateTime(2008, 7, 1, 6, 0, 0), VehicleData.GetLocalTimeFromUTC(2, utc));
+			Assert.Equal(new DateTime(2026, 7, 1, 8, 0, 0), VehicleData.GetLocalTimeFromUTC(1, new DateTime(2026, 7, 1, 12, 0, 0)));
 		}
 
 		[Fact]

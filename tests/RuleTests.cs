@@ -103,10 +103,20 @@ namespace trayBlueADL2WEB.Tests
 				}
 				Assert.Contains("Connection Failure. Sync aborted.", Data.LogSince(before));
 				Assert.Equal(14, Data.Local("SELECT HistoryID FROM History").Count);
+
+				// A web call that fails during the trip pass is logged with its cause.
+				Data.Local("RENAME TABLE BTVehicles_off TO BTVehicles");
+				Data.Portal("RENAME TABLE Records TO Records_off");
+				before = Data.LogLength();
+				Sync();
+				string log = Data.LogSince(before);
+				Assert.Contains("Table 'Portal.Records' doesn't exist", log);
+				Assert.Contains("Connection Failure. Sync aborted.", log);
 			}
 			finally
 			{
-				Data.Local("RENAME TABLE BTVehicles_off TO BTVehicles");
+				Data.Local("RENAME TABLE IF EXISTS BTVehicles_off TO BTVehicles");
+				Data.Portal("RENAME TABLE IF EXISTS Records_off TO Records");
 			}
 		}
 
@@ -126,18 +136,24 @@ namespace trayBlueADL2WEB.Tests
 		}
 
 		[Fact]
-		public void DaylightSavingRangesAreInclusiveAndOnlyForKnownYears()
+		public void DaylightSavingStartsAndEndsWithTheClockChangeOfEachYear()
 		{
 			Data.Reset();
-			// Vehicle 1 is UTC-5 with daylight saving: 07:00 UTC is 02:00 standard time.
+			// Vehicle 1 is UTC-5 with daylight saving: 07:00 UTC is 02:00 standard time, and the
+			// change back comes at 06:00 UTC, 01:00 standard time.
 			Assert.Equal(new DateTime(2008, 3, 9, 1, 59, 0), VehicleData.GetLocalTimeFromUTC(1, new DateTime(2008, 3, 9, 6, 59, 0)));
 			Assert.Equal(new DateTime(2008, 3, 9, 3, 0, 0), VehicleData.GetLocalTimeFromUTC(1, new DateTime(2008, 3, 9, 7, 0, 0)));
-			Assert.Equal(new DateTime(2008, 11, 2, 3, 0, 0), VehicleData.GetLocalTimeFromUTC(1, new DateTime(2008, 11, 2, 7, 0, 0)));
-			Assert.Equal(new DateTime(2008, 11, 2, 2, 1, 0), VehicleData.GetLocalTimeFromUTC(1, new DateTime(2008, 11, 2, 7, 1, 0)));
+			Assert.Equal(new DateTime(2008, 11, 2, 1, 59, 0), VehicleData.GetLocalTimeFromUTC(1, new DateTime(2008, 11, 2, 5, 59, 0)));
+			Assert.Equal(new DateTime(2008, 11, 2, 1, 0, 0), VehicleData.GetLocalTimeFromUTC(1, new DateTime(2008, 11, 2, 6, 0, 0)));
+			// After 2010, the second Sunday in March to the first Sunday in November.
+			Assert.Equal(new DateTime(2026, 3, 8, 1, 59, 0), VehicleData.GetLocalTimeFromUTC(1, new DateTime(2026, 3, 8, 6, 59, 0)));
+			Assert.Equal(new DateTime(2026, 3, 8, 3, 0, 0), VehicleData.GetLocalTimeFromUTC(1, new DateTime(2026, 3, 8, 7, 0, 0)));
+			Assert.Equal(new DateTime(2026, 11, 1, 1, 59, 0), VehicleData.GetLocalTimeFromUTC(1, new DateTime(2026, 11, 1, 5, 59, 0)));
+			Assert.Equal(new DateTime(2026, 11, 1, 1, 0, 0), VehicleData.GetLocalTimeFromUTC(1, new DateTime(2026, 11, 1, 6, 0, 0)));
 			// A vehicle with no row is taken as UTC-5 with daylight saving.
 			Assert.Equal(new DateTime(2007, 7, 1, 8, 0, 0), VehicleData.GetLocalTimeFromUTC(99, new DateTime(2007, 7, 1, 12, 0, 0)));
 			Assert.Equal(new DateTime(5, 7, 1, 7, 0, 0), VehicleData.GetLocalTimeFromUTC(99, new DateTime(5, 7, 1, 12, 0, 0)));
-			Exception unknownYear = Assert.ThrowsAny<Exception>(() => VehicleData.GetLocalTimeFromUTC(1, new DateTime(2011, 7, 1, 12, 0, 0)));
+			Exception unknownYear = Assert.ThrowsAny<Exception>(() => VehicleData.GetLocalTimeFromUTC(1, new DateTime(2004, 7, 1, 12, 0, 0)));
 			Assert.StartsWith("Year not found when checking DST.", unknownYear.Message);
 		}
 	}

@@ -27,6 +27,7 @@ class PortalService
 		{
 			HttpListenerContext context = listener.GetContext();
 			byte[] body;
+			context.Response.ContentType = "text/xml; charset=utf-8";
 			try
 			{
 				XmlDocument request = new XmlDocument();
@@ -37,7 +38,6 @@ class PortalService
 					if (field is XmlElement) rec[field.LocalName] = field.InnerText;
 				Console.WriteLine(call.LocalName + " " + Describe(rec));
 				body = Envelope(call.LocalName, Answer(call.LocalName, rec));
-				context.Response.ContentType = "text/xml; charset=utf-8";
 			}
 			catch (Exception e)
 			{
