@@ -734,9 +734,9 @@ namespace trayBlueADL2WEB
                                 case "P":
                                     resp = new GPSResponse();
 
-                                    DateTime d2power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                    DateTime t2power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                    DateTime dtPower = DateTime.Parse(d2power.ToShortDateString() + " " + t2power.ToLongTimeString());
+                                    DateTime dPower = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                    DateTime tPower = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                    DateTime dtPower = DateTime.Parse(dPower.ToShortDateString() + " " + tPower.ToLongTimeString());
 
                                     PowerUpRecord pwr = new PowerUpRecord();
                                     pwr.deviceID = SerialNumber;
@@ -764,9 +764,9 @@ namespace trayBlueADL2WEB
                                 case "R":
                                     resp = new GPSResponse();
 
-                                    DateTime d5power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                    DateTime t5power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                    DateTime dtBreadCrumb = DateTime.Parse(d5power.ToShortDateString() + " " + t5power.ToLongTimeString());
+                                    DateTime dBreadCrumb = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                    DateTime tBreadCrumb = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                    DateTime dtBreadCrumb = DateTime.Parse(dBreadCrumb.ToShortDateString() + " " + tBreadCrumb.ToLongTimeString());
 
                                     BreadCrumbRecord bc = new BreadCrumbRecord();
                                     bc.deviceID = SerialNumber;
@@ -797,9 +797,9 @@ namespace trayBlueADL2WEB
                                 case "L"://update
                                     resp = new GPSResponse();
 
-                                    DateTime d3power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                    DateTime t3power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                    DateTime dtGPSLost = DateTime.Parse(d3power.ToShortDateString() + " " + t3power.ToLongTimeString());
+                                    DateTime dGPSLost = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                    DateTime tGPSLost = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                    DateTime dtGPSLost = DateTime.Parse(dGPSLost.ToShortDateString() + " " + tGPSLost.ToLongTimeString());
 
                                     GPSLostRecord gp = new GPSLostRecord();
                                     gp.deviceID = SerialNumber;
@@ -826,9 +826,9 @@ namespace trayBlueADL2WEB
                                 case "F":
                                     resp = new GPSResponse();
 
-                                    DateTime d4power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                    DateTime t4power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                    DateTime dtGPSFound = DateTime.Parse(d4power.ToShortDateString() + " " + t4power.ToLongTimeString());
+                                    DateTime dGPSFound = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                    DateTime tGPSFound = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                    DateTime dtGPSFound = DateTime.Parse(dGPSFound.ToShortDateString() + " " + tGPSFound.ToLongTimeString());
 
                                     GPSFoundRecord gpsf = new GPSFoundRecord();
                                     gpsf.deviceID = SerialNumber;
@@ -853,9 +853,9 @@ namespace trayBlueADL2WEB
                                 case "X":
                                     resp = new GPSResponse();
 
-                                    DateTime d6power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                    DateTime t6power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                    DateTime dtAntenna = DateTime.Parse(d6power.ToShortDateString() + " " + t6power.ToLongTimeString());
+                                    DateTime dAntenna = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                    DateTime tAntenna = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                    DateTime dtAntenna = DateTime.Parse(dAntenna.ToShortDateString() + " " + tAntenna.ToLongTimeString());
 
                                     AntennaFaultRecord af = new AntennaFaultRecord();
                                     af.deviceID = SerialNumber;
@@ -912,9 +912,9 @@ namespace trayBlueADL2WEB
                                     }
 
 
-                                    DateTime d7power = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
-                                    DateTime t7power = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
-                                    DateTime dtCustomEvent = DateTime.Parse(d7power.ToShortDateString() + " " + t7power.ToLongTimeString());
+                                    DateTime dCustomEvent = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
+                                    DateTime tCustomEvent = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
+                                    DateTime dtCustomEvent = DateTime.Parse(dCustomEvent.ToShortDateString() + " " + tCustomEvent.ToLongTimeString());
 
                                     // The input state is parsed from EventValue text, which must be
                                     // True or False in any case.
