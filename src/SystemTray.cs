@@ -232,11 +232,8 @@ namespace trayBlueADL2WEB
         {
             ws = new trayBlueADL2WEB.WS.Service1();
 
-            AppSettingsReader asr = new AppSettingsReader();
-
             //2.1
-            string webURL = asr.GetValue("WebServiceURL", typeof(System.String)).ToString();
-            ws.Url = webURL;
+            ws.Url = asr.GetValue("WebServiceURL", typeof(System.String)).ToString();
         }
 
         //2.5
@@ -247,8 +244,6 @@ namespace trayBlueADL2WEB
             try
             {
                 this.WriteToLog("***Check Versions***");
-
-                localVersion = "";
 
                 CheckVersion2 checkVersion = new CheckVersion2();
                 checkVersion.AppName = "Passive Uploader";
@@ -310,10 +305,8 @@ namespace trayBlueADL2WEB
             try
             {
                 this.WriteToLog("***Upload PinCode***");
-                string pin = "";
                 PinCode upload = new PinCode();
-                pin = VehicleData.GetPinCode();
-                upload.Pin = pin;
+                upload.Pin = VehicleData.GetPinCode();
                 upload.ClientID = this.intClientID;    
             
                 //build the webservice delegate
@@ -344,7 +337,7 @@ namespace trayBlueADL2WEB
 
             try
             {
-                GPSResponse response = new GPSResponse();
+                GPSResponse response;
                 int count = 0;
                 string msg = "";
 
@@ -565,7 +558,7 @@ namespace trayBlueADL2WEB
                     {
                         try
                         {
-                            GPSResponse resp = new GPSResponse();
+                            GPSResponse resp;
 
                             // HistoryID, latitude and longitude are parsed for every row before the
                             // event type is looked at. A row of any type with an unparseable value
@@ -586,8 +579,6 @@ namespace trayBlueADL2WEB
                                     if (bool.Parse(Table.Rows[i]["KeyOnStartFlag"].ToString()) == true)
                                     {
                                         //add trip
-                                        resp = new GPSResponse();
-
                                         KeyOnStartRecord kos = new KeyOnStartRecord();
                                         kos.deviceID = SerialNumber;
                                         // StopIdle is stored in minutes and sent in seconds.
@@ -618,8 +609,6 @@ namespace trayBlueADL2WEB
                                     {
 
                                         //add trip
-                                        resp = new GPSResponse();
-
                                         DateTime d1 = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
                                         DateTime t1 = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
                                         // Date and time come from separate columns. They are joined
@@ -732,8 +721,6 @@ namespace trayBlueADL2WEB
 
                                 //Power Up
                                 case "P":
-                                    resp = new GPSResponse();
-
                                     DateTime dPower = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
                                     DateTime tPower = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
                                     DateTime dtPower = DateTime.Parse(dPower.ToShortDateString() + " " + tPower.ToLongTimeString());
@@ -762,8 +749,6 @@ namespace trayBlueADL2WEB
 
                                 //Breadcrumb
                                 case "R":
-                                    resp = new GPSResponse();
-
                                     DateTime dBreadCrumb = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
                                     DateTime tBreadCrumb = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
                                     DateTime dtBreadCrumb = DateTime.Parse(dBreadCrumb.ToShortDateString() + " " + tBreadCrumb.ToLongTimeString());
@@ -795,8 +780,6 @@ namespace trayBlueADL2WEB
 
                                 //GPS Lost
                                 case "L"://update
-                                    resp = new GPSResponse();
-
                                     DateTime dGPSLost = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
                                     DateTime tGPSLost = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
                                     DateTime dtGPSLost = DateTime.Parse(dGPSLost.ToShortDateString() + " " + tGPSLost.ToLongTimeString());
@@ -824,8 +807,6 @@ namespace trayBlueADL2WEB
 
                                 //GPS Established
                                 case "F":
-                                    resp = new GPSResponse();
-
                                     DateTime dGPSFound = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
                                     DateTime tGPSFound = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
                                     DateTime dtGPSFound = DateTime.Parse(dGPSFound.ToShortDateString() + " " + tGPSFound.ToLongTimeString());
@@ -851,8 +832,6 @@ namespace trayBlueADL2WEB
 
                                 //Antenna Fault
                                 case "X":
-                                    resp = new GPSResponse();
-
                                     DateTime dAntenna = DateTime.Parse(Table.Rows[i]["StartDate"].ToString());
                                     DateTime tAntenna = DateTime.Parse(Table.Rows[i]["StartTime"].ToString());
                                     DateTime dtAntenna = DateTime.Parse(dAntenna.ToShortDateString() + " " + tAntenna.ToLongTimeString());

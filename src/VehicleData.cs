@@ -198,9 +198,8 @@ namespace trayBlueADL2WEB
             string sqlCommand = "pass_GetNewVehicles";
             DBCommandWrapper dbCommandWrapper = db.GetStoredProcCommandWrapper(sqlCommand);
             
-            DataSet ds = null;
             // There is no try here, so database errors reach the caller, unlike the methods below.
-            ds = db.ExecuteDataSet(dbCommandWrapper);
+            DataSet ds = db.ExecuteDataSet(dbCommandWrapper);
             return ds;
         }
 
